@@ -62,9 +62,7 @@ namespace OSIsoft.PIDataLink.Resources
 
         public object pidl_getImage(string resID)
         {
-            // No culture is passed, so images always resolve against the current UI culture, not
-            // the selected locale.
-            return this.rm.GetObject(resID);
+            return this.rm.GetObject(resID, this.ci);
         }
     }
 }
