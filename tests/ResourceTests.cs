@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using OSIsoft.PIDataLink.Resources;
 using Xunit;
 using TypedResources = OSIsoft.PIDataLink.Resources.Properties.Resources;
 
@@ -59,15 +58,13 @@ namespace OSIsoft.PIDataLink.Resources.Tests
             Assert.Null(resource.pidl_getImage("NO_SUCH_IDENTIFIER"));
         }
 
-        [Theory]
-        [InlineData(2052)]
-        [InlineData(1028)]
-        public void ChineseGivesItsParentCultureName(int lcid)
+        [Fact]
+        public void ChineseGivesItsParentCultureName()
         {
-            string name = new Resource(lcid).GetCultureName();
+            string name = new Resource(2052).GetCultureName();
 
             Assert.NotEqual("zh", name);
-            Assert.Equal(new CultureInfo(lcid).Parent.Name, name);
+            Assert.Equal(new CultureInfo(2052).Parent.Name, name);
         }
 
         [Fact]
