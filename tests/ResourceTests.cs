@@ -1,7 +1,11 @@
+using System;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
+using System.Resources;
 using Xunit;
 using TypedResources = OSIsoft.PIDataLink.Resources.Properties.Resources;
 
@@ -47,6 +51,27 @@ namespace OSIsoft.PIDataLink.Resources.Tests
 
             Assert.Equal("Access (Read) to PI not enabled", resource.pidl_getresstring("ACCESS_NOT_ENABLED"));
             Assert.IsType<Bitmap>(resource.pidl_getImage("About"));
+        }
+
+        [Fact]
+        public void LocaleWithItsOwnTableGivesItsOwnTextAndImage()
+        {
+            // Writes an Italian satellite table beside the library: its own text and a 32x32 About.
+            AssemblyName name = typeof(Resource).Assembly.GetName();
+            name.CultureInfo = new CultureInfo("it");
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Resource).Assembly.Location), "it")).FullName;
+            string file = name.Name + ".resources.dll";
+            AssemblyBuilder satellite = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
+            IResourceWriter writer = satellite.DefineDynamicModule(file, file)
+                .DefineResource("OSIsoft.PIDataLink.Resources.Properties.Resources.it.resources", "", ResourceAttributes.Public);
+            writer.AddResource("ACCESS_NOT_ENABLED", "Accesso (lettura) a PI non abilitato");
+            writer.AddResource("About", new Bitmap(32, 32));
+            satellite.Save(file);
+
+            IResource resource = new Resource(1040);
+
+            Assert.Equal("Accesso (lettura) a PI non abilitato", resource.pidl_getresstring("ACCESS_NOT_ENABLED"));
+            Assert.Equal(new Size(32, 32), Assert.IsType<Bitmap>(resource.pidl_getImage("About")).Size);
         }
 
         [Fact]
