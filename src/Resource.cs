@@ -17,7 +17,7 @@ namespace OSIsoft.PIDataLink.Resources
         public Resource()
         {
             this.m_LCID = 1033;
-            this.ci = new CultureInfo((int)this.m_LCID);
+            this.ci = new CultureInfo(this.m_LCID);
             this.rm = new ResourceManager("OSIsoft.PIDataLink.Resources.Properties.Resources", Assembly.GetExecutingAssembly());
         }
 
